@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainGameScript : MonoBehaviour
+{
+	public static bool isPause;
+}
