@@ -39,6 +39,7 @@ public class MainPlayerController : MonoBehaviour
 	void Start () 
 	{
         SoundManager._Instance.BG_AudioSource.clip = SoundManager._Instance.LevelScreen_Clip;
+        SoundManager._Instance.BackGroudMusic();
         // Play uses tilt, not touch, so the screen must stay awake.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         pauseBtn.SetActive(false);

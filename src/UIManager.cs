@@ -175,8 +175,8 @@ public class UIManager : MonoBehaviour {
 		_isGameOver=true;
 		transparent1.SetActive(true);
 		
-		// Freezes time while the popup slides 0.5 units per frame; WaitForSeconds afterwards uses
-		// scaled time and cannot finish while timeScale is 0.
+		// Freezes time while the popup slides 0.5 units per frame; the wait afterwards is in real
+		// time, since scaled time does not pass while timeScale is 0.
 		Time.timeScale=0;
 		while(LevelFailedPopup.transform.position.y>=0)
 		{
@@ -186,7 +186,7 @@ public class UIManager : MonoBehaviour {
 		
 		LevelFailedPopup.localPosition=new Vector3(0,0,0);
 
-		yield return new WaitForSeconds(0.5f);
+		yield return new WaitForSecondsRealtime(0.5f);
 		
 		AISInterstitialAd.Instance.ShowAISInterstitial();
 	}
