@@ -113,11 +113,12 @@ public class TitleTests : Game
 	public void TheUnpaidStoreBuysNothingAndOnlyAPurchaseSuccessGreysTheButton()
 	{
 		string log = Play("tap Action_PurchaseButton", "tap Action_Restore");
-		Assert.Equal(2, Regex.Matches(log, "kidsheadsoccer.ads not paid").Count);
+		MatchCollection asked = Regex.Matches(log, "billing stand-in: (\\S+) not paid");
+		Assert.Equal(2, asked.Count);
 		Assert.True(Get("PurchaseButton").GetComponent<BoxCollider>().enabled);
 		Assert.True(Get("PriceText").GetComponent<MeshRenderer>().enabled);
 
-		AISInAppManager.Instance.onProductPurchasedSuccessfully("com.eltetix.kidsheadsoccer.ads");
+		AISInAppManager.Instance.onProductPurchasedSuccessfully(asked[0].Groups[1].Value);
 		Assert.False(Get("PurchaseButton").GetComponent<BoxCollider>().enabled);
 		Assert.False(Get("PriceText").GetComponent<MeshRenderer>().enabled);
 		Assert.True(Get("PurchasedText").GetComponent<MeshRenderer>().enabled);
