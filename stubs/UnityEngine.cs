@@ -48,7 +48,7 @@ namespace UnityEngine
 		public bool activeSelf { get { return active; } }
 		public bool CompareTag(string value) { return tag == value; }
 
-		public T GetComponent<T>() { return GetComponents<T>().FirstOrDefault(); }
+		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		public T AddComponent<T>() where T : Component, new()
