@@ -147,8 +147,9 @@ public class EnemyController : MonoBehaviour
 		yield return new WaitForSeconds (speed*2);
 
 		// UseEnemyList1 keeps leavers in order. Because cycles overlap, the oldest is hidden
-		// first.
-		UseEnemyList1[0].SetActive (false);
+		// first, unless a later cycle has already put it back in the queue.
+		if (!UseEnemyList.Contains (UseEnemyList1 [0]))
+			UseEnemyList1[0].SetActive (false);
 		UseEnemyList1.RemoveAt (0);
 	}
 

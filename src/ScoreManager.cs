@@ -44,8 +44,8 @@ public class ScoreManager : MonoBehaviour
 		Score += maxScoreCount;
 		txtScoreDisplay.text = Score.ToString();
 
-		// Always takes the first pooled popup; throws if the free list is empty, and the popup is
-		// only removed from the list by unshown code if at all.
+		// Takes the first pooled popup out of the free list until ScoreCountMove returns it; throws
+		// if the free list is empty.
 		FreeMoveScoreList[0].text="+"+maxScoreCount.ToString();
 
 		// rndpos indexes textposition, so textposition needs more entries than any rndPos the ball
@@ -53,6 +53,7 @@ public class ScoreManager : MonoBehaviour
 		FreeMoveScoreList[0].transform.localPosition=textposition[rndpos].localPosition;
 
 		FreeMoveScoreList[0].gameObject.SetActive(true);
+		FreeMoveScoreList.RemoveAt(0);
 
 		// Every fifth throw lowers EnemyController.speed: by 0.1 while above 1, by 0.05 between
 		// 0.5 and 1, otherwise it is pinned to 0.5.
@@ -62,7 +63,7 @@ public class ScoreManager : MonoBehaviour
 			{
 				EnemyController.speed-=0.1f;
 			}
-			else if(EnemyController.speed<1 && EnemyController.speed>0.5f)
+			else if(EnemyController.speed<=1 && EnemyController.speed>0.5f)
 			{
 				EnemyController.speed-=0.05f;
 			}

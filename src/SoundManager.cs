@@ -91,6 +91,8 @@ public class SoundManager : MonoBehaviour
 		} else {
 			PRIDALINPromotionExtraConfig.Instance.SetConfig (null, 1f);
 			AllSoundStop ();
+			SFX_BallPass.volume = 0f;
+			SFX_Heat.volume = 0f;
 			soundAll = 1;
 		}
 

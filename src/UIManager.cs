@@ -65,6 +65,7 @@ public class UIManager : MonoBehaviour {
 	public void Action_PauseButton()
 	{
 		SoundManager._Instance.ButtonClickSound();
+		StopAllCoroutines();
 		StartCoroutine(PausePopupOpen());
 		TransprentBg.gameObject.SetActive(true);
 		
@@ -110,6 +111,7 @@ public class UIManager : MonoBehaviour {
 	//Resume Button
 	public void Action_ResumeButton()
 	{
+		StopAllCoroutines();
 		StartCoroutine(PauseClosePopup());
 		SoundManager._Instance.ButtonClickSound();
 	}
@@ -165,6 +167,7 @@ public class UIManager : MonoBehaviour {
 			PausePopup.localPosition=new Vector3(0,0,0);
 			TransprentBg.gameObject.SetActive(true);
 			Time.timeScale=0;
+			_isPause=true;
 		}
 		
 	}

@@ -50,6 +50,15 @@ public class LevelTests : Game
 		log = Play("wait 4.9");
 		Assert.Contains("anim Enemy2 Kick", log);
 		Assert.False(Get("Enemy1").activeSelf);
+
+		// With one spare enemy, the leaver is back in the queue before its exit walk ends.
+		Restart();
+		Level();
+		EnemyController.Instance.FreeEnemyList.RemoveAt(1);
+		EnemyController.Instance.FreeEnemyAnimatorList.RemoveAt(1);
+		Play("wait 11.4");
+		Assert.Contains(Get("Enemy1"), EnemyController.Instance.UseEnemyList);
+		Assert.True(Get("Enemy1").activeSelf);
 	}
 
 	[Fact]
@@ -116,8 +125,10 @@ public class LevelTests : Game
 		Assert.Equal(25, ScoreManager.Score);
 		Assert.Equal(2, EnemyController.speed);
 
+		// The popup goes back to the pool after a second.
+		Play("wait 1.1");
 		Ball_Controller.NoOfTharowBall = 5;
-		foreach ((float before, float after) in new[] { (1.5f, 1.4f), (0.8f, 0.75f), (1f, 0.5f) })
+		foreach ((float before, float after) in new[] { (1.5f, 1.4f), (0.8f, 0.75f), (0.5f, 0.5f) })
 		{
 			EnemyController.speed = before;
 			ScoreManager.Instance.IncreaseScore();
@@ -162,6 +173,12 @@ public class LevelTests : Game
 		Assert.False(ball.activeSelf);
 		Assert.Contains(ball, Ball_Controller.Instance.BallList);
 		Assert.Contains("plays MissVoice", Play("wait 3", "hit BoxCollider"));
+
+		// Effects turned off before a restart keep the miss silent.
+		Play("tap Action_VocalSound");
+		Restart();
+		Throw();
+		Assert.Contains("audio SFX_BallPass plays BallPass at volume 0", Play("hit BoxCollider"));
 	}
 
 	[Fact]
