@@ -74,7 +74,7 @@ public class EnemyController : MonoBehaviour
 	/// speed seconds the front enemy kicks and a ball is thrown, then a new enemy enters slot 4.
 	/// With speed 2: kick at 2 s, next cycle at 3 s, leaver hidden at 7 s.
 	/// </summary>
-	public IEnumerator ABC()
+	public IEnumerator EnemyKickCycle()
 	{
 		PRIDALIN.Animation2D.DoAnimate (UseEnemyList [0].transform, KeekPosOfEnemy.localPosition, PRIDALIN.Animation2D.AnimationMode.Position, false, 0f, curve, speed);
 		UseEnemyAnimatorList [0].CrossFade ("Running", 0f);
@@ -138,7 +138,7 @@ public class EnemyController : MonoBehaviour
 
 		// Started before the exit walk, so the next kick does not wait for the leaver to get off
 		// the field.
-		StartCoroutine (ABC());
+		StartCoroutine (EnemyKickCycle());
 		CurrEnemyAnimator.CrossFade("Running",0f);
 		CurrEnemy.transform.localRotation = OutPosOfEnemy.localRotation;
 

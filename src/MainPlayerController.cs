@@ -65,7 +65,7 @@ public class MainPlayerController : MonoBehaviour
 		yield return new WaitForSeconds (1f);
 		UIManager.instance._is123Go = true;
 		txtGO.gameObject.SetActive (false);
-		StartCoroutine (EnmCont.ABC());
+		StartCoroutine (EnmCont.EnemyKickCycle());
 		StartCoroutine (RefCont.PlayRefreeAnimation());
         pauseBtn.SetActive(true);
     }
