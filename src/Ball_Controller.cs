@@ -15,7 +15,7 @@ public class Ball_Controller : MonoBehaviour
 	public Transform[] BallOutPos;
 	public Transform[] BallHitPosArr;
 	public int rndPos;
-	public static int NoOfTharowBall;
+	public static int NoOfThrowBall;
 	private GameObject CurrBall;
 	public AudioClip[] Vocal_MissApreciation;
 	public AudioClip[] Vocal_heatAppreciation;
@@ -33,9 +33,9 @@ public class Ball_Controller : MonoBehaviour
 		}
 	}
 
-	public void TharowBall()
+	public void ThrowBall()
 	{
-		NoOfTharowBall = NoOfTharowBall + 1;
+		NoOfThrowBall = NoOfThrowBall + 1;
 
 		// Integer Range excludes the top, so this is 0..2. Ball_Throw reads it in OnEnable, so it
 		// must be set before SetActive(true).

@@ -99,7 +99,7 @@ public class EnemyController : MonoBehaviour
 		SoundManager._Instance.Fx_AudioSource.loop = false;
 		SoundManager._Instance.PlayingFxSoundsWithForce (SFX_Keek);
 		UseEnemyAnimatorList [0].CrossFade ("Kick", 0f);
-		Ball_Controller.Instance.TharowBall ();
+		Ball_Controller.Instance.ThrowBall ();
 
 
 		// A new enemy comes from the head of the free list. Leavers are appended at the tail, so
@@ -179,7 +179,7 @@ public class EnemyController : MonoBehaviour
 			UseEnemyAnimatorList[i].CrossFade ("FeetUpDown", 0f);
 		}
 		CurrEnemyAnimator.CrossFade ("Kick", 0f);
-		Ball_Controller.Instance.TharowBall ();
+		Ball_Controller.Instance.ThrowBall ();
 
 
 		inCurrEnemy = FreeEnemyList [0];
@@ -216,7 +216,7 @@ public class EnemyController : MonoBehaviour
 			UseEnemyAnimatorList[i].CrossFade ("FeetUpDown", 0f);
 		}
 		CurrEnemyAnimator.CrossFade ("Kick", 0f);
-		Ball_Controller.Instance.TharowBall ();
+		Ball_Controller.Instance.ThrowBall ();
 		yield return new WaitForSeconds (speed/2f);
 		CurrEnemyAnimator.CrossFade("Running",0f);
 		CurrEnemy.transform.localRotation = OutPosOfEnemy.localRotation;

@@ -57,7 +57,7 @@ public class ScoreManager : MonoBehaviour
 
 		// Every fifth throw lowers EnemyController.speed: by 0.1 while above 1, by 0.05 between
 		// 0.5 and 1, otherwise it is pinned to 0.5.
-		if(Ball_Controller.NoOfTharowBall%5==0)
+		if(Ball_Controller.NoOfThrowBall%5==0)
 		{
 			if(EnemyController.speed>1)
 			{

@@ -19,7 +19,7 @@ public abstract class Game : IDisposable
 		// The scripts' statics, as a new start of the app has them.
 		ScoreManager.maxScoreCount = 0;
 		EnemyController.speed = 2;
-		Ball_Controller.NoOfTharowBall = 0;
+		Ball_Controller.NoOfThrowBall = 0;
 		foreach (string counter in new[] { "HeatCount", "MissCount" })
 			typeof(Ball_Throw).GetField(counter, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		Host.Start(prefs);

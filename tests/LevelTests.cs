@@ -120,14 +120,14 @@ public class LevelTests : Game
 	{
 		Level();
 		ScoreManager.maxScoreCount = 30;
-		Ball_Controller.NoOfTharowBall = 4;
+		Ball_Controller.NoOfThrowBall = 4;
 		ScoreManager.Instance.IncreaseScore();
 		Assert.Equal(25, ScoreManager.Score);
 		Assert.Equal(2, EnemyController.speed);
 
 		// The popup goes back to the pool after a second.
 		Play("wait 1.1");
-		Ball_Controller.NoOfTharowBall = 5;
+		Ball_Controller.NoOfThrowBall = 5;
 		foreach ((float before, float after) in new[] { (1.5f, 1.4f), (0.8f, 0.75f), (0.5f, 0.5f) })
 		{
 			EnemyController.speed = before;
