@@ -25,7 +25,7 @@ public class EnemyController : MonoBehaviour
 	public Animator[] EnemyAnimator;
 
 	private Animator CurrEnemyAnimator;
-	private Animator InEnemyCurrnetAnimator;
+	private Animator InEnemyCurrentAnimator;
 
 	public Transform KeekPosOfEnemy;
 	public Transform OutPosOfEnemy;
@@ -106,16 +106,16 @@ public class EnemyController : MonoBehaviour
 		// they are reused only after the others.
 		inCurrEnemy = FreeEnemyList [0];
 		FreeEnemyList.RemoveAt (0);
-		InEnemyCurrnetAnimator = FreeEnemyAnimatorList [0];
+		InEnemyCurrentAnimator = FreeEnemyAnimatorList [0];
 		FreeEnemyAnimatorList.RemoveAt (0);
 
-			InEnemyCurrnetAnimator.CrossFade("Running",0f);
+			InEnemyCurrentAnimator.CrossFade("Running",0f);
 			inCurrEnemy.transform.localRotation = InPosOfEnemy.localRotation;
 			inCurrEnemy.transform.localPosition = InPosOfEnemy.localPosition;
 			inCurrEnemy.SetActive (true);
 			PRIDALIN.Animation2D.DoAnimate (inCurrEnemy.transform, EnemyPosArr [4].localPosition, PRIDALIN.Animation2D.AnimationMode.Position, false, 0f, curve, (speed / 2f));
 			UseEnemyList.Add (inCurrEnemy);
-			UseEnemyAnimatorList.Add (InEnemyCurrnetAnimator);
+			UseEnemyAnimatorList.Add (InEnemyCurrentAnimator);
 
 			yield return new WaitForSeconds ((speed/2f));
 
@@ -184,16 +184,16 @@ public class EnemyController : MonoBehaviour
 
 		inCurrEnemy = FreeEnemyList [0];
 		FreeEnemyList.RemoveAt (0);
-		InEnemyCurrnetAnimator = FreeEnemyAnimatorList [0];
+		InEnemyCurrentAnimator = FreeEnemyAnimatorList [0];
 		FreeEnemyAnimatorList.RemoveAt (0);
 
-		InEnemyCurrnetAnimator.CrossFade("Running",0f);
+		InEnemyCurrentAnimator.CrossFade("Running",0f);
 		inCurrEnemy.transform.localRotation = InPosOfEnemy.localRotation;
 		inCurrEnemy.transform.localPosition = InPosOfEnemy.localPosition;
 		inCurrEnemy.SetActive (true);
 		PRIDALIN.Animation2D.DoAnimate (inCurrEnemy.transform, EnemyPosArr [4].localPosition, PRIDALIN.Animation2D.AnimationMode.Position, false, 0f, curve, speed*2);
 		UseEnemyList.Add (inCurrEnemy);
-		UseEnemyAnimatorList.Add (InEnemyCurrnetAnimator);
+		UseEnemyAnimatorList.Add (InEnemyCurrentAnimator);
 		yield return new WaitForSeconds (speed / 2f);
 		CurrEnemyAnimator.CrossFade("Running",0f);
 		CurrEnemy.transform.localRotation = OutPosOfEnemy.localRotation;
