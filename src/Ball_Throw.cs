@@ -31,8 +31,7 @@ public class Ball_Throw : MonoBehaviour
 		gameObject.GetComponent<Rigidbody> ().AddForce(Ball_Controller.Instance.BallHitPosArr[ Ball_Controller.Instance.rndPos ].localPosition * 12);
 		gameObject.GetComponent<Rigidbody> ().useGravity=true;
 		gameObject.GetComponent<Collider> ().enabled = true;
-		Color dsfd = new Color (1, 1, 1, 1);
-		gameObject.GetComponent<Renderer> ().material.color = dsfd;
+		gameObject.GetComponent<Renderer> ().material.color = new Color (1, 1, 1, 1);
 	}
 
 	void OnDesable()
