@@ -32,8 +32,4 @@ public class ScoreCountMove : MonoBehaviour {
 	{
 		Debug.Log("Desable");
 	}
-	
-	public ScoreCountMove()
-	{
-	}
 }
