@@ -44,11 +44,11 @@ public class OnHomw : MonoBehaviour {
 	
 	IEnumerator scale()
 	{
-		Vector3 start = base.transform.localScale;
-		Vector3 end = base.transform.localScale * 1.2f;
+		Vector3 start = transform.localScale;
+		Vector3 end = transform.localScale * 1.2f;
 		float timer = 0;
 		do{
-			base.transform.localScale = Vector3.Lerp(start,end,timer);
+			transform.localScale = Vector3.Lerp(start,end,timer);
 			// Steps by fixedDeltaTime per frame, so duration follows frame rate, not seconds.
 			timer += Time.fixedDeltaTime;
 			yield return new WaitForEndOfFrame();
@@ -56,7 +56,7 @@ public class OnHomw : MonoBehaviour {
 		timer = 0;
 		
 		do{
-			base.transform.localScale = Vector3.Lerp(end,start,timer);
+			transform.localScale = Vector3.Lerp(end,start,timer);
 			timer += Time.fixedDeltaTime;
 			yield return new WaitForEndOfFrame();
 		}while (timer <= 0.5f);

@@ -18,9 +18,9 @@ public class OnPause : MonoBehaviour
 	public AISAnimationCurve curve;
 	// Use this for initialization
 	void Start () {
-		start = base.transform.localScale;
+		start = transform.localScale;
 		// Scaling by -1.01 mirrors the button and enlarges it slightly for the pressed look.
-		end = base.transform.localScale * -1.01f;
+		end = transform.localScale * -1.01f;
 	}
 	
 	void OnMouseDown()
@@ -36,7 +36,7 @@ public class OnPause : MonoBehaviour
 		{
 			isTimeScaleZero = true;
 			ismousedown = false;
-			base.transform.localScale = start;
+			transform.localScale = start;
 		}
 	}
 	// Update is called once per frame
@@ -45,11 +45,11 @@ public class OnPause : MonoBehaviour
 		// Puts the button back to normal size once the touch or mouse is released.
 		if(InputX.GetMouseButtonUp(0)|| InputX.touchCount ==0)
 		{
-			base.transform.localScale = start;
+			transform.localScale = start;
 		}
 		if(isTimeScaleZero)
 		{
-			base.transform.localScale = start;
+			transform.localScale = start;
 			// Sets MainGameScript.isPause to false and pauses all audio through AudioListener.
 			MainGameScript.isPause = false;
 			AudioListener.pause=true;
@@ -84,7 +84,7 @@ public class OnPause : MonoBehaviour
 	}
 	IEnumerator Up()
 	{
-		AIS.Animation2D.DoAnimate (base.transform, end, AIS.Animation2D.AnimationMode.LocalScale, false, 0, curve, 
+		AIS.Animation2D.DoAnimate (transform, end, AIS.Animation2D.AnimationMode.LocalScale, false, 0, curve, 
 		                           0.3f, new Vector3 (1, 1, 1));
 		yield return new WaitForEndOfFrame();
 	}
